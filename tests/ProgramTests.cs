@@ -2,6 +2,7 @@ extern alias MT1Q5;
 extern alias MT1Q5b;
 
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Xml;
@@ -89,6 +90,28 @@ public class ProgramTests
       log.doLog("second");
       log.wait();
       Assert.Equal("<logRoot><logEntry>first</logEntry><logEntry>second</logEntry></logRoot>", logFileXml());
+    });
+  }
+
+  [Fact]
+  public void LoggerKeepsEveryEntryOfQuickSuccessiveCalls()
+  {
+    inEmptyDirectory(() =>
+    {
+      Log log = new Log();
+      Log other = new Log();
+      log.doLog("first");
+      log.doLog("second");
+      other.doLog("other");
+      log.wait();
+      other.wait();
+      XmlDocument doc = new XmlDocument();
+      doc.Load("logFile");
+      List<string> entries = new List<string>();
+      foreach (XmlNode entry in doc.SelectNodes("/logRoot/logEntry"))
+        entries.Add(entry.InnerText);
+      Assert.True(entries.Remove("other"));
+      Assert.Equal(new[] { "first", "second" }, entries);
     });
   }
 
