@@ -41,11 +41,11 @@ namespace MT1Q5
       Console.Write("\n  MT1Q5 - Circular Buffer");
       Console.Write("\n =========================\n");
 
-      CBuff<double> intCb = new CBuff<double>(8);
+      CBuff<double> dblCb = new CBuff<double>(8);
       for(int i = 0; i < 10; ++i)
-        intCb.Append((double) i + 0.5);
+        dblCb.Append(i + 0.5);
       
-      intCb.show();
+      dblCb.show();
 
       Console.Write("\n\n");
     }
