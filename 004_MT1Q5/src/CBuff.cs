@@ -32,8 +32,8 @@ namespace MT1Q5 {
         latestElemIndex++;
       } else {
         // if list.count = numElem, we're at capacity. To replace, increment latestElemIndex and
-        // mod by max number of elements i.e. numElem to back for refer to a new index. 
-        list[(latestElemIndex = latestElemIndex + 1) % numElem] = t;
+        // mod by max number of elements i.e. numElem to get the new index. 
+        list[++latestElemIndex % numElem] = t;
       }
     }
     /*-------------------------------------------------------

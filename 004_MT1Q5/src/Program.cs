@@ -3,7 +3,7 @@ using System;
 namespace MT1Q5 {
   class Program {
     /*------------------------------------------------------
-     * 1) construct arg C-Buffer with space for 8 doubles
+     * 1) construct a C-Buffer with space for 8 doubles
      * 2) append 0.5 to 9.5
      * 3) show values in descending order
      */
